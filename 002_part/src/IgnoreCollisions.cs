@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class IgnoreCollisions : MonoBehaviour
+{
+	public Collider[] ignoreCollisionWith;
+
+	public virtual void Start()
+	{
+		// This needs a collider on this object. An empty list skips the loop.
+		if (ignoreCollisionWith.Length > 0 && GetComponent<Collider>() != null)
+		{
+			for (int num = 0; num < ignoreCollisionWith.Length; num++)
+			{
+				Physics.IgnoreCollision(GetComponent<Collider>(), ignoreCollisionWith[num]);
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
