@@ -152,7 +152,7 @@ public class MoveTraffic2 : MonoBehaviour
                 ContactPoint contact = col.contacts[0];
                 var pos = contact.point;
 
-                GameObject collitionFx = Instantiate(Resources.Load("FX/SideCollisionFx", typeof(GameObject)) as GameObject, pos, Quaternion.identity);
+                GameObject collitionFx = (GameObject)Instantiate(Resources.Load("FX/SideCollisionFx", typeof(GameObject)) as GameObject, pos, Quaternion.identity);
                 Destroy(collitionFx, 0.5f);
 
                 // The yaw sign follows which side of x = 0 the contact point is on.

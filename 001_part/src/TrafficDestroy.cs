@@ -26,7 +26,7 @@ public class TrafficDestroy : MonoBehaviour
 
 		if(col.transform.tag == "Traffic")
 		{
-			Destroy(col.transform.parent, 0.1f);
+			Destroy(col.transform.parent.gameObject, 0.1f);
 			
 			if(!isCoroutineStarted)
 			{
