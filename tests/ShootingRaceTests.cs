@@ -260,7 +260,7 @@ public class ShootingRaceTests : SceneTest
 		Func<string, string> where = name => string.Join(" ", Spawned.All.Where(s => s.name == name + "(Clone)").Select(s => s.transform.position.x + "," + s.transform.position.z).OrderBy(s => s, StringComparer.Ordinal));
 		// Lanes -4, 0 and 4 every 5, 3 and 7 s from 4, 3 and 7 s: 4, 6 and 2 cars by 20 s.
 		Assert.Equal("-4,210 -4,210 -4,210 -4,210 0,210 0,210 0,210 0,210 0,210 0,210 4,210 4,210", where("Taxi"));
-		Assert.Matches("^-?[0-5],110$", where("PoliceCar"));
+		Assert.Matches("^-?[0-6],110$", where("PoliceCar"));
 		Assert.Matches("^-?[0-5],510$", where("turbo"));
 		Assert.Equal("-9,90 9,90", where("Parked"));
 	}

@@ -319,12 +319,12 @@ public class TrafficRaceTests : SceneTest
 		wheel.player = car;
 		wheel.wheelRadius = 0.5f;
 
-		Engine.Run(0.7f);
+		Engine.Run(0.95f);
 		Assert.InRange(wreck.transform.eulerAngles.y, 49.9f, 79.1f);
 		Near(200, nearBy.transform.position.y);
 		Assert.Equal(0, nearBy.guiText.color.a);
-		// 0.7 s holds 35 fixed steps of 10 m/s · 0.02 s / 0.5 m.
-		Near(Mathf.Repeat(35 * 0.4f * Mathf.Rad2Deg, 360), wheel.transform.eulerAngles.x, 0.05f);
+		// 0.95 s holds 47 fixed steps of 10 m/s · 0.02 s / 0.5 m.
+		Near(Mathf.Repeat(47 * 0.4f * Mathf.Rad2Deg, 360), wheel.transform.eulerAngles.x, 0.05f);
 	}
 
 	[Fact]
