@@ -31,7 +31,7 @@ namespace UnityEngine
 		/// <summary>Empties the scene and the engine's state, as a fresh start of the player would.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in scene.Concat(assets.Values.OfType<GameObject>()))
+			foreach (GameObject go in scene)
 			{
 				go.destroyed = true;
 				go.components.ForEach(c => c.destroyed = true);
