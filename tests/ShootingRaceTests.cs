@@ -32,6 +32,15 @@ public class ShootingRaceTests : SceneTest
 		Engine.Frame();
 	}
 
+	// The spawner on the "Traffic" object, with four road textures to pick from.
+	static CreatePrefeb Spawner(GameObject traffic)
+	{
+		CreatePrefeb spawner = traffic.AddComponent<CreatePrefeb>();
+		spawner.textures = new Texture[] { new Texture(), new Texture(), new Texture(), new Texture() };
+		spawner.RoadMaterial = new Material();
+		return spawner;
+	}
+
 	// The race HUD, hidden, and the "Traffic" object with its disabled HUD scripts.
 	static Light RaceHud()
 	{
@@ -39,10 +48,7 @@ public class ShootingRaceTests : SceneTest
 			Gui(name).guiTexture.enabled = Gui(name).guiText.enabled = false;
 		GameObject traffic = Obj("Traffic");
 		traffic.AddComponent<HealthScript>().enabled = false;
-		CreatePrefeb spawner = traffic.AddComponent<CreatePrefeb>();
-		spawner.enabled = false;
-		spawner.textures = new Texture[3];
-		spawner.RoadMaterial = new Material();
+		Spawner(traffic).enabled = false;
 		Obj("Car");
 		return Obj("Light", "Light").AddComponent<Light>();
 	}
@@ -248,9 +254,7 @@ public class ShootingRaceTests : SceneTest
 			asset.AddComponent<Spawned>();
 			Engine.AddAsset(path, asset);
 		}
-		CreatePrefeb spawner = Obj("Traffic").AddComponent<CreatePrefeb>();
-		spawner.textures = new Texture[] { new Texture(), new Texture(), new Texture(), new Texture() };
-		spawner.RoadMaterial = new Material();
+		CreatePrefeb spawner = Spawner(Obj("Traffic"));
 
 		Engine.Run(20.1f);
 		spawner.Create_Parked_Left();
@@ -268,9 +272,7 @@ public class ShootingRaceTests : SceneTest
 	[Fact]
 	public void Job14_Spawner_NoCarLoadsLevel3()
 	{
-		CreatePrefeb spawner = Obj("Traffic").AddComponent<CreatePrefeb>();
-		spawner.textures = new Texture[3];
-		spawner.RoadMaterial = new Material();
+		Spawner(Obj("Traffic"));
 		Engine.Frame();
 		Assert.Equal(3, Application.loadedLevel);
 	}
