@@ -94,7 +94,7 @@ namespace UnityEngine
 					Send(i.owner, i.method, null, false);
 				}
 			foreach (Routine r in routines.ToArray())
-				if (r.owner.destroyed) routines.Remove(r);
+				if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
 				else if (r.frame > 0 ? Time.frameCount >= r.frame : r.at <= now + Epsilon)
 				{
 					routines.Remove(r);
@@ -126,6 +126,7 @@ namespace UnityEngine
 		}
 
 		// Runs the routine to its next yield: null waits a frame, WaitForSeconds waits scaled time.
+		// A routine stops when its object is destroyed or deactivated, as the engine's do.
 		static void Advance(Routine r)
 		{
 			try

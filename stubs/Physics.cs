@@ -34,6 +34,7 @@ namespace UnityEngine
 	/// <summary>A box of the given size around the object's position plus center.</summary>
 	public class Collider : Component
 	{
+		public bool enabled = true;
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
 	}

@@ -65,7 +65,8 @@ public class TrafficRaceTests : SceneTest
 	[Fact]
 	public void Job01_DailyBonus_Day5IsPaidOnceThenThePanelHides()
 	{
-		PlayerPrefs.SetInt("Installed_Day", DateTime.Now.DayOfYear - 4);
+		// Installed 4 days ago, in the year before when today is one of the first four days.
+		PlayerPrefs.SetInt("Installed_Day", DateTime.Now.AddDays(-4).DayOfYear);
 		PlayerPrefs.SetInt("UserMoney", 300);
 		DailyBonus bonus = Bonus();
 		Assert.Equal("Day 5 Day 6 Day 7 Day 8", string.Join(" ", new[] { bonus.Text_Day_1_Title, bonus.Text_Day_2_Title, bonus.Text_Day_3_Title, bonus.Text_Day_4_Title }.Select(t => t.text)));
@@ -187,6 +188,12 @@ public class TrafficRaceTests : SceneTest
 		Vector3 held = camera.position;
 		Engine.Frame();
 		Assert.Equal(held, camera.position);
+
+		// A bonus car takes the bonus placement, tilted one degree more.
+		PlayerCar.BeforeGameOver = false;
+		car.SendMessage("OnTriggerEnter", Trigger("CarBonus"));
+		Engine.Frame();
+		Near(36, camera.eulerAngles.x);
 	}
 
 	[Theory]
@@ -288,6 +295,7 @@ public class TrafficRaceTests : SceneTest
 	{
 		GameObject parent = At(Obj("Parent"), 1, 0, 5);
 		GameObject destroyer = Obj("Destroyer", parent: parent);
+		Collider trigger = destroyer.AddComponent<Collider>();
 		destroyer.AddComponent<TrafficDestroy>();
 		parent.transform.position = new Vector3(1, 0, 9);
 		Engine.Frame();
@@ -295,11 +303,12 @@ public class TrafficRaceTests : SceneTest
 
 		GameObject traffic = Obj("TrafficCar");
 		destroyer.SendMessage("OnTriggerEnter", Obj("Body", "Traffic", traffic).AddComponent<Collider>());
-		Assert.False(destroyer.activeSelf);
+		Assert.False(destroyer.activeSelf && trigger.enabled);
 		Engine.Run(0.1f);
 		Assert.True(traffic == null);
 		Engine.Run(0.5f);
-		Assert.True(destroyer.activeSelf);
+		// The blink runs on the destroyer itself, so it must come back on.
+		Assert.True(destroyer.activeSelf && trigger.enabled);
 
 		destroyer.SendMessage("OnTriggerEnter", Trigger("Player"));
 		Assert.True(PlayerCar.GameOver);

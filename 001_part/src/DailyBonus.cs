@@ -45,9 +45,11 @@ public class DailyBonus : MonoBehaviour {
 			Text_Day_3_Money.text = "$3000";
 			Text_Day_4_Money.text = "$4000";
 		} else {
-			// Days since install, from day-of-year only. A year change makes this negative, which
-			// matches no branch and hides the panel.
+			// Days since install, from day-of-year only. Across a year change the difference is
+			// negative, so the days of the year before are added.
 			int DifDate = System.DateTime.Now.DayOfYear - Installed_Day;
+			if (DifDate < 0)
+				DifDate += new System.DateTime(System.DateTime.Now.Year - 1, 12, 31).DayOfYear;
 			// A claimed day is stored as 5; a missing key reads 0, meaning unclaimed.
 			int Day_1 = PlayerPrefs.GetInt("Day_1");
 			int Day_2 = PlayerPrefs.GetInt("Day_2");

@@ -40,10 +40,7 @@ public class MoveTraffic : MonoBehaviour
             Player = GameObject.FindWithTag("Player").transform;
         }
 
-        if (this.rigidbody.velocity.z < 2)
-        {
-            BrakeLight.SetActive(true);
-        }
+        BrakeLight.SetActive(Mathf.Abs(this.rigidbody.velocity.z) < 2);
 
         if (Player != null)
         {

@@ -222,6 +222,8 @@ public class PlayerCar : MonoBehaviour
 			}
 			ExtraSound.audio.PlayOneShot(BonusCar_Clip);
 			BonusCar.rigidbody.velocity = gameObject.rigidbody.velocity;
+			// The new car reads its own BonusCar for the bonus camera placement.
+			BonusCar.GetComponent<PlayerCar>().BonusCar = BonusCar;
 			CameraFollow.IsBonusCar = true;
 			col.gameObject.SetActive(false);
 			Destroy(gameObject);

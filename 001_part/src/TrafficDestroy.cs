@@ -45,17 +45,17 @@ public class TrafficDestroy : MonoBehaviour
 	{
 		
 		isCoroutineStarted = true;
-		gameObject.SetActive(false);
+		collider.enabled = false;
 		yield return new WaitForSeconds (0.1f);
-		gameObject.SetActive(true);
+		collider.enabled = true;
 		yield return new WaitForSeconds (0.1f);
-		gameObject.SetActive(false);
+		collider.enabled = false;
 		yield return new WaitForSeconds (0.1f);
-		gameObject.SetActive(true);
+		collider.enabled = true;
 		yield return new WaitForSeconds (0.1f);
-		gameObject.SetActive(false);
+		collider.enabled = false;
 		yield return new WaitForSeconds (0.1f);
-		gameObject.SetActive(true);
+		collider.enabled = true;
 		yield return new WaitForSeconds (0.1f);
 	}
 }
