@@ -436,10 +436,14 @@ public class ShootingRaceTests : SceneTest
 	{
 		Application.loadedLevel = 2;
 		GameObject fade = Obj("Fade");
-		fade.AddComponent<GUITexture>().color = Color.clear;
+		fade.AddComponent<GUITexture>().color = Color.black;
 		fade.AddComponent<FadeInOut>();
 
-		Engine.Run(1.5f);
+		// The scene fades in from black first, about 2 s, and only then fades to black.
+		Engine.Run(1);
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.InRange(fade.guiTexture.color.a, 0.1f, 0.3f);
+		Engine.Run(2.5f);
 		Assert.Equal(new Rect(0, 0, Screen.width, Screen.height), fade.guiTexture.pixelInset);
 		Assert.InRange(fade.guiTexture.color.a, 0.8f, 0.95f);
 		Assert.Equal(2, Application.loadedLevel);

@@ -41,11 +41,11 @@ public class AICarScript : MonoBehaviour
 			};
 			
 			if(CarBody!=null && CarBody.GetComponent<Renderer>().materials.Length>1)
-				CarBody.GetComponent<Renderer>().materials[1].SetColor("_Color",colors[UnityEngine.Random.Range(0,19)]);
+				CarBody.GetComponent<Renderer>().materials[1].SetColor("_Color",colors[UnityEngine.Random.Range(0,colors.Length)]);
 			
 		}
 		catch(Exception e){
-			
+			Debug.LogError(e);
 		}
 		
 	}
@@ -175,7 +175,7 @@ public class AICarScript : MonoBehaviour
 			}
 		}
 		catch(Exception e){
-			
+			Debug.LogError(e);
 		}
 		
 	}

@@ -121,7 +121,7 @@ public class AICarScript2 : MonoBehaviour
 			}
 		}
 		catch(Exception e){
-			
+			Debug.LogError(e);
 		}
 		
 	}

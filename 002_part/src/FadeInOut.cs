@@ -29,9 +29,9 @@ public class FadeInOut : MonoBehaviour
 		if(sceneStarting)
 			// ... call the StartScene function.
 			StartScene();
-		// Runs every frame, even while the scene is still fading in, so the fade-in and
-		// fade-to-black fight each other until the level reloads.
-		EndScene();
+		else
+			// ... once it has faded in, fade to black until the level reloads.
+			EndScene();
 	}
 
 	
@@ -63,7 +63,7 @@ public class FadeInOut : MonoBehaviour
 		{
 			// ... set the colour to clear and disable the GUITexture.
 			guiTexture.color = Color.clear;
-			// EndScene turns the texture back on in the same frame.
+			// EndScene turns the texture back on from the next frame.
 			guiTexture.enabled = false;
 			
 			// The scene is no longer starting.

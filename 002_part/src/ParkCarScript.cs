@@ -47,11 +47,11 @@ public class ParkCarScript : MonoBehaviour
 			colors[17] = new Color(0.1254902f, 0.69803923f, 0.6666667f);
 			colors[18] = new Color(0.18039216f, 0.54509807f, 0.34117648f);
 			colors[19] = new Color(0.37254903f, 0.61960787f, 0.627451f);
-			if (GetComponent<Renderer>() != null && GetComponent<Renderer>().materials.Length > 1)
+			if (GetComponent<Renderer>() != null && GetComponent<Renderer>().materials.Length > 2)
 			{
 				// Paint goes into the third material's _Color, so the car's body paint has to sit
 				// at material index 2.
-				GetComponent<Renderer>().materials[2].SetColor("_Color", colors[UnityEngine.Random.Range(0, 19)]);
+				GetComponent<Renderer>().materials[2].SetColor("_Color", colors[UnityEngine.Random.Range(0, colors.Length)]);
 			}
 		}
 		catch (Exception)
@@ -98,8 +98,9 @@ public class ParkCarScript : MonoBehaviour
 				Destroy(gameObject);
 			}
 		}
-		catch (Exception)
+		catch (Exception e)
 		{
+			Debug.LogError(e);
 		}
 	}
 
