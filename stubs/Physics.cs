@@ -103,7 +103,7 @@ namespace UnityEngine
 		{
 			hitInfo = default(RaycastHit);
 			Vector3 d = direction.normalized;
-			foreach (Collider c in Engine.Live().SelectMany(go => go.components.OfType<Collider>()))
+			foreach (Collider c in Engine.Live().SelectMany(go => go.components.OfType<Collider>()).Where(c => c.enabled))
 			{
 				Vector3 low = c.transform.position + c.center - c.size / 2, high = low + c.size;
 				float near = float.NegativeInfinity, far = float.PositiveInfinity;
