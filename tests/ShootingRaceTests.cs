@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Part 002, the shooting race: jobs 10 to 24.</summary>
+/// <summary>The shooting race: jobs 10 to 24.</summary>
 public class ShootingRaceTests : SceneTest
 {
 	// Records where the spawner's clones appear.

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Part 001, the traffic race: jobs 1 to 9.</summary>
+/// <summary>The traffic race: jobs 1 to 9.</summary>
 public class TrafficRaceTests : SceneTest
 {
 	static DailyBonus Bonus()
