@@ -86,17 +86,17 @@ public class AICarScript : MonoBehaviour
 		
 	{
 		Vector3 sensorstartpos=new Vector3();
-		RaycastHit hitt=new RaycastHit();
+		RaycastHit hitInfo=new RaycastHit();
 		
 		sensorstartpos=transform.position;
 		// The ray starts FrontSensorStartPoint behind the car and runs Sensorlength forward. With
 		// both at 20, it ends at the car's own position.
 		sensorstartpos-=transform.forward*FrontSensorStartPoint;
-		if(Physics.Raycast(sensorstartpos,transform.forward,out hitt,Sensorlength)){
+		if(Physics.Raycast(sensorstartpos,transform.forward,out hitInfo,Sensorlength)){
 			
-			Debug.DrawLine(sensorstartpos,hitt.point,Color.green);
+			Debug.DrawLine(sensorstartpos,hitInfo.point,Color.green);
 			
-			if(hitt.transform.name=="Car"){
+			if(hitInfo.transform.name=="Car"){
 				
 				brake=true;
 				
@@ -111,7 +111,7 @@ public class AICarScript : MonoBehaviour
 		
 		try {
 			
-			GameObject hit,g;
+			GameObject hit,hitBus;
 			
 			// The name check runs first, so the tag checks below see only objects not named "Car".
 			if(collision.gameObject.name=="Car"){
@@ -124,8 +124,8 @@ public class AICarScript : MonoBehaviour
 					
 					foreach(ContactPoint contact in collision.contacts){
 						
-						g=(GameObject)Instantiate(hitParticleBus,contact.point,Quaternion.identity);
-						Destroy(g,2.0f);
+						hitBus=(GameObject)Instantiate(hitParticleBus,contact.point,Quaternion.identity);
+						Destroy(hitBus,2.0f);
 					}
 					
 					
@@ -168,8 +168,8 @@ public class AICarScript : MonoBehaviour
 				else{
 					Destroy(gameObject);
 					// The explosion spawns at the bullet's position, not at the car's.
-					GameObject g1=(GameObject)Instantiate(DestroyPartical,collision.transform.position,Quaternion.identity);
-					Destroy(g1,2.0f);
+					GameObject explosion=(GameObject)Instantiate(DestroyPartical,collision.transform.position,Quaternion.identity);
+					Destroy(explosion,2.0f);
 					Car.Score_Count+=250;
 				}
 			}

@@ -59,7 +59,7 @@ public class AICarScript2 : MonoBehaviour
 		
 		try {
 			
-			GameObject hit,g;
+			GameObject hit,hitBus;
 			
 			if(collision.gameObject.name=="Car"){
 				
@@ -70,8 +70,8 @@ public class AICarScript2 : MonoBehaviour
 					
 					foreach(ContactPoint contact in collision.contacts){
 						
-						g=(GameObject)Instantiate(hitParticleBus,contact.point,Quaternion.identity);
-						Destroy(g,2.0f);
+						hitBus=(GameObject)Instantiate(hitParticleBus,contact.point,Quaternion.identity);
+						Destroy(hitBus,2.0f);
 					}
 					
 					
@@ -114,8 +114,8 @@ public class AICarScript2 : MonoBehaviour
 				
 				else{
 					Destroy(gameObject);
-					GameObject g1=(GameObject)Instantiate(DestroyPartical,collision.transform.position,Quaternion.identity);
-					Destroy(g1,2.0f);
+					GameObject explosion=(GameObject)Instantiate(DestroyPartical,collision.transform.position,Quaternion.identity);
+					Destroy(explosion,2.0f);
 				
 				}
 			}

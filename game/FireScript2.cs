@@ -34,20 +34,20 @@ public class FireScript2 : MonoBehaviour
 		try
 		{
 			if (collision.gameObject.tag ==	"Car")  {
-            GameObject clone1;
-            clone1 = (GameObject)Instantiate(DestroyPartical, collision.transform.position, Quaternion.identity);                                        
+            GameObject clone;
+            clone = (GameObject)Instantiate(DestroyPartical, collision.transform.position, Quaternion.identity);                                        
 		    Destroy(collision.gameObject);	
-		    Destroy(clone1,2.0f);
+		    Destroy(clone,2.0f);
 		    Destroy(gameObject);	
 		    Car.Score_Count+=50;
 		    Soundsystem.CarDestroySound(0.25f);				
 			}  
 			
 			if (collision.gameObject.tag ==	"Van")  {
-            GameObject clone2;
-            clone2 = (GameObject)Instantiate(DestroyPartical, collision.transform.position, Quaternion.identity);																
+            GameObject clone;
+            clone = (GameObject)Instantiate(DestroyPartical, collision.transform.position, Quaternion.identity);																
 		    Destroy(collision.gameObject);	
-		    Destroy(clone2,2.0f);
+		    Destroy(clone,2.0f);
 		    Destroy(gameObject);
 			Car.Score_Count+=100;
 		    Soundsystem.CarDestroySound(0.5f);	
@@ -59,10 +59,10 @@ public class FireScript2 : MonoBehaviour
             // objects are queued until frame end.
             for (int i = 0, l = contactPoints.Length; i < l; i++)
             {
-            GameObject clone1;
-            clone1 = (GameObject)Instantiate(DestroyPartical, collision.transform.position, Quaternion.identity);																
+            GameObject clone;
+            clone = (GameObject)Instantiate(DestroyPartical, collision.transform.position, Quaternion.identity);																
 		    Destroy(collision.gameObject);	
-		    Destroy(clone1,3.0f);
+		    Destroy(clone,3.0f);
 		    Destroy(gameObject);
             }
 		    // The loudest crash volume is used for a bus.

@@ -208,13 +208,13 @@ public class GameOverScript : MonoBehaviour
 				
 			// At zero, time, the HUD and the light are restored and the panel slides back off
 			// screen.
-			Light light1 = GameObject.FindGameObjectWithTag("Light").light;
+			Light pauseLight = GameObject.FindGameObjectWithTag("Light").light;
 			txt_count.text ="";
 		     Time.timeScale=1;
 		   	IsPause = false;
 		    iTween.MoveTo(Panal_Pause, new Hashtable{{"x",-0.1f},{"time",0.4f},{"delay",0}});
 		    Gui_Scene(true);
-		    light1.intensity = 0.4f;
+		    pauseLight.intensity = 0.4f;
 		  	// Audio is resumed only if the separate sound-pause flag is off, so a muted game stays
 		  	// muted.
 		  	if(!PuaseScript.SoundPause)

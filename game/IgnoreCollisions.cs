@@ -11,9 +11,9 @@ public class IgnoreCollisions : MonoBehaviour
 		// This needs a collider on this object. An empty list skips the loop.
 		if (ignoreCollisionWith.Length > 0 && GetComponent<Collider>() != null)
 		{
-			for (int num = 0; num < ignoreCollisionWith.Length; num++)
+			for (int i = 0; i < ignoreCollisionWith.Length; i++)
 			{
-				Physics.IgnoreCollision(GetComponent<Collider>(), ignoreCollisionWith[num]);
+				Physics.IgnoreCollision(GetComponent<Collider>(), ignoreCollisionWith[i]);
 			}
 		}
 	}

@@ -47,9 +47,9 @@ public class MenuScript : MonoBehaviour
 			// scene loads.
 			yield return new WaitForSeconds(0.5f);
 			DestroyPartical = (GameObject)Resources.Load("Particals/Destruction01", typeof(GameObject));
-			GameObject Hit_4 = (GameObject)Instantiate(DestroyPartical, new Vector3(-7f, 6.5f, 1f), Quaternion.identity);
+			GameObject explosion = (GameObject)Instantiate(DestroyPartical, new Vector3(-7f, 6.5f, 1f), Quaternion.identity);
 			Soundsystem.CarPlayerDestroySound(0.2f);
-			Destroy(Hit_4, 2f);
+			Destroy(explosion, 2f);
 			iTween.FadeTo(logo.gameObject, 0.6f, 1f);
 			iTween.FadeTo(Main_Bg.gameObject, 0.75f, 3f);
 			iTween.MoveTo(Toast.gameObject, new Vector3(0.5f, 0.05f, 3f), 7f);
@@ -64,7 +64,7 @@ public class MenuScript : MonoBehaviour
 	{
 		// These are read once, before any branch. The social buttons compare against these values,
 		// not fresh ones.
-		int SaveS = PlayerPrefs.GetInt("TotalScore");
+		int TotalScore = PlayerPrefs.GetInt("TotalScore");
 		int SNetwork = PlayerPrefs.GetInt("SNetwork");
 		if (gameObject.name == "btn_Play")
 		{
@@ -103,7 +103,7 @@ public class MenuScript : MonoBehaviour
 			// of them pays. For example, 2500 becomes 3500 and the flag becomes 1.
 			if (SNetwork <= 0)
 			{
-				PlayerPrefs.SetInt("TotalScore", SaveS + 1000);
+				PlayerPrefs.SetInt("TotalScore", TotalScore + 1000);
 				PlayerPrefs.SetInt("SNetwork", 1);
 				PlayerPrefs.Save();
 			}
@@ -113,7 +113,7 @@ public class MenuScript : MonoBehaviour
 			Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
 			if (SNetwork <= 0)
 			{
-				PlayerPrefs.SetInt("TotalScore", SaveS + 1000);
+				PlayerPrefs.SetInt("TotalScore", TotalScore + 1000);
 				PlayerPrefs.SetInt("SNetwork", 1);
 				PlayerPrefs.Save();
 			}
@@ -123,7 +123,7 @@ public class MenuScript : MonoBehaviour
 			Application.OpenURL("market://details?id=com.examplestudio.DeadlyRacer");
 			if (SNetwork <= 0)
 			{
-				PlayerPrefs.SetInt("TotalScore", SaveS + 1000);
+				PlayerPrefs.SetInt("TotalScore", TotalScore + 1000);
 				PlayerPrefs.SetInt("SNetwork", 1);
 				PlayerPrefs.Save();
 			}

@@ -157,8 +157,8 @@ public class MoveTraffic : MonoBehaviour
             ContactPoint contact = col.contacts[0];
             Vector3 pos = contact.point;
 
-            GameObject psdr = (GameObject)Instantiate(Resources.Load("FX/SideCollisionFx", typeof(GameObject)) as GameObject, pos, Quaternion.identity);
-            Destroy(psdr, 0.5f);
+            GameObject collisionFx = (GameObject)Instantiate(Resources.Load("FX/SideCollisionFx", typeof(GameObject)) as GameObject, pos, Quaternion.identity);
+            Destroy(collisionFx, 0.5f);
 
             if (pos.x > 0)
             {

@@ -152,8 +152,8 @@ public class MoveTraffic2 : MonoBehaviour
                 ContactPoint contact = col.contacts[0];
                 var pos = contact.point;
 
-                GameObject collitionFx = (GameObject)Instantiate(Resources.Load("FX/SideCollisionFx", typeof(GameObject)) as GameObject, pos, Quaternion.identity);
-                Destroy(collitionFx, 0.5f);
+                GameObject collisionFx = (GameObject)Instantiate(Resources.Load("FX/SideCollisionFx", typeof(GameObject)) as GameObject, pos, Quaternion.identity);
+                Destroy(collisionFx, 0.5f);
 
                 // The yaw sign follows which side of x = 0 the contact point is on.
                 if (pos.x > 0)

@@ -76,9 +76,9 @@ public class ParkCarScript : MonoBehaviour
 			// delay. Bus, Car and Van tags and the Terrain remove the car at once, with no effect.
 			if (((GameObject)collision.gameObject).name == "Car")
 			{
-				GameObject x = (GameObject)Instantiate(DestroyPartical, gameObject.transform.position, Quaternion.identity);
+				GameObject explosion = (GameObject)Instantiate(DestroyPartical, gameObject.transform.position, Quaternion.identity);
 				// The effect clears itself after 2s, whatever happens to the parked car.
-				Destroy(x, 2f);
+				Destroy(explosion, 2f);
 				Destroy(gameObject, 0.3f);
 			}
 			else if (collision.gameObject.tag == "Bus")

@@ -315,10 +315,10 @@ public class PlayerCar : MonoBehaviour
 		else
 		{
 		transform.FindChild("PlayerCar").gameObject.SetActive(false);
-		GameObject Hit_1 = Instantiate(Resources.Load("FX/Destroy_Skid", typeof(GameObject)) as GameObject , 
+		GameObject Hit = Instantiate(Resources.Load("FX/Destroy_Skid", typeof(GameObject)) as GameObject , 
 		                               new Vector3(gameObject.transform.position.x, gameObject.transform.position.y - 0.5f, transform.position.z + 0.5f), 
 			                                       Quaternion.identity) as GameObject;
-		Destroy(Hit_1, 2f);
+		Destroy(Hit, 2f);
 		rigidbody.velocity = new Vector3(0, 0, 0);
 		// The hidden car is lifted to y 10 at x 0, keeping its z.
 		gameObject.transform.position = new Vector3(0, 10, gameObject.transform.position.z);

@@ -48,14 +48,14 @@ public class Presentation : MonoBehaviour
 		Text_Bullets.text =  Car.Bullets.ToString();
 		Text_TopSpeed.text = Car.GameTopSpeed.ToString("F0");
 		Text_Score.text = (Car.Score_Count+(Km*4)+(Car.Bullets)+(Car.GameTopSpeed)).ToString("F0");
-		int PreTotatScore = PlayerPrefs.GetInt("TotalScore");
+		int PreTotalScore = PlayerPrefs.GetInt("TotalScore");
 		// GetInt gives 0 when no total is saved yet. Example: hits 10, Km 2.5, bullets 5, top
 		// speed 120.4 add up to 145.4 (shown 145); a prior total of 100 gives 245.4.
-		float TotalSCORe =  PreTotatScore+(Car.Score_Count+(Km*4)+(Car.Bullets)+(Car.GameTopSpeed));
-		Text_TotalScore.text = TotalSCORe.ToString("F0") +" $";
+		float TotalScore =  PreTotalScore+(Car.Score_Count+(Km*4)+(Car.Bullets)+(Car.GameTopSpeed));
+		Text_TotalScore.text = TotalScore.ToString("F0") +" $";
 
 		// The cast drops the fraction, so 245.4 is stored as 245.
-		PlayerPrefs.SetInt ("TotalScore", (int)TotalSCORe);
+		PlayerPrefs.SetInt ("TotalScore", (int)TotalScore);
 		PlayerPrefs.Save ();
 		}
 		catch(System.Exception){

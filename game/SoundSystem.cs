@@ -66,7 +66,7 @@ public class SoundSystem : MonoBehaviour{
 
 	Car car;
 	AudioSource CarAudio;
-	AudioSource MusicdAudio;
+	AudioSource MusicAudio;
 	AudioSource RainAudio;
 	AudioSource SkidAudio;
 	AudioSource BrakeAudio;
@@ -77,7 +77,7 @@ public class SoundSystem : MonoBehaviour{
 	public virtual void Awake(){
 		try{
 		CarAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
-		MusicdAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+		MusicAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		RainAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		SkidAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		
