@@ -55,8 +55,6 @@ public class AICarScript : MonoBehaviour
 	
 	{
 		
-		bool ispause=true;
-		
 		try {
 			
 			frontWheel1.Rotate(-1,0,0);
@@ -66,7 +64,7 @@ public class AICarScript : MonoBehaviour
 			
 			// The car moves only while the game is not paused. At 0.1 units per frame and 60
 			// frames a second, it covers 6 units a second.
-			if(GameOverScript.IsPause!=ispause)
+			if(!GameOverScript.IsPause)
 				transform.position=transform.position-new Vector3(0,0,0.1f);
 			
 			if(transform.position.y<=-1){

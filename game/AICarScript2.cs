@@ -37,11 +37,9 @@ public class AICarScript2 : MonoBehaviour
 	void Update ()
 	
 	{
-		bool ispause=true;
-		
 		try {
 			
-			if(GameOverScript.IsPause!=ispause)
+			if(!GameOverScript.IsPause)
 				transform.position=transform.position-new Vector3(0,0,0.1f);
 			
 			if(transform.position.y<=-1){

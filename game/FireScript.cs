@@ -18,8 +18,7 @@ public class FireScript : MonoBehaviour
 		try{
 			DestroyPartical = (GameObject)Resources.Load("Particals/Destruction01", typeof(GameObject)); 
 			EffectPartical = (GameObject)Resources.Load("Weapons/SimpleFlame", typeof(GameObject)); 
-			GameObject find = GameObject.Find("Car");
-			Soundsystem = (SoundSystem)find.GetComponent(typeof(SoundSystem));	
+			Soundsystem = (SoundSystem)GameObject.Find("Car").GetComponent(typeof(SoundSystem));	
 			BusCounter = 3;
 
 			}

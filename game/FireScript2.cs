@@ -13,8 +13,7 @@ public class FireScript2 : MonoBehaviour
 	{
 		try{
 			DestroyPartical = (GameObject)Resources.Load("Particals/Destruction01", typeof(GameObject)); 
-			GameObject find = GameObject.Find("Car");
-			Soundsystem = (SoundSystem)find.GetComponent(typeof(SoundSystem));	
+			Soundsystem = (SoundSystem)GameObject.Find("Car").GetComponent(typeof(SoundSystem));	
 			}
 		catch (System.Exception ex)
 		{

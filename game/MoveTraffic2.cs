@@ -158,11 +158,11 @@ public class MoveTraffic2 : MonoBehaviour
                 // The yaw sign follows which side of x = 0 the contact point is on.
                 if (pos.x > 0)
                 {
-                    iTween.RotateTo(this.gameObject, iTween.Hash("y", (int)UnityEngine.Random.Range(10, 30), "time", 0.2f, "easeType", "linear", "looptype", "none", "delay", 0f));
+                    iTween.RotateTo(this.gameObject, iTween.Hash("y", UnityEngine.Random.Range(10, 30), "time", 0.2f, "easeType", "linear", "looptype", "none", "delay", 0f));
                 }
                 else
                 {
-                    iTween.RotateTo(this.gameObject, iTween.Hash("y", (int)UnityEngine.Random.Range(-10, -30), "time", 0.2f, "easeType", "linear", "looptype", "none", "delay", 0f));
+                    iTween.RotateTo(this.gameObject, iTween.Hash("y", UnityEngine.Random.Range(-10, -30), "time", 0.2f, "easeType", "linear", "looptype", "none", "delay", 0f));
                 }
             }
         }

@@ -74,7 +74,7 @@ public class ParkCarScript : MonoBehaviour
 		{
 			// Only an object named exactly "Car" triggers the destruction effect and the 0.3s
 			// delay. Bus, Car and Van tags and the Terrain remove the car at once, with no effect.
-			if (((GameObject)collision.gameObject).name == "Car")
+			if (collision.gameObject.name == "Car")
 			{
 				GameObject explosion = (GameObject)Instantiate(DestroyPartical, gameObject.transform.position, Quaternion.identity);
 				// The effect clears itself after 2s, whatever happens to the parked car.
@@ -93,7 +93,7 @@ public class ParkCarScript : MonoBehaviour
 			{
 				Destroy(gameObject);
 			}
-			else if (((GameObject)collision.gameObject).name == "Terrain")
+			else if (collision.gameObject.name == "Terrain")
 			{
 				Destroy(gameObject);
 			}

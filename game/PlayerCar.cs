@@ -30,8 +30,7 @@ public class PlayerCar : MonoBehaviour
 		// Every car instance restarts this schedule: first turbo after 10 s, then a fixed interval
 		// drawn once here from the int range 50..99 s.
 		InvokeRepeating("TurboGenerate", 10, Random.Range(50, 100));
-		GameObject temp = GameObject.Find ("ExtraSound");
-		ExtraSound = temp.audio;
+		ExtraSound = GameObject.Find ("ExtraSound").audio;
 		isCoroutineStarted = false;
 	
 		BonusCar_Clip = Resources.Load("Sounds/bonus_car", typeof(AudioClip)) as AudioClip;
@@ -296,7 +295,7 @@ public class PlayerCar : MonoBehaviour
 
 	void TurboGenerate() {
 		// Spawns a turbo pickup 100 units ahead of the car.
-		var Car = Instantiate (Resources.Load("Bonus/turbo", typeof(GameObject)) as GameObject , new Vector3(transform.position.x, transform.position.y, transform.position.z + 100), Quaternion.identity) as GameObject;
+		Instantiate (Resources.Load("Bonus/turbo", typeof(GameObject)) as GameObject , new Vector3(transform.position.x, transform.position.y, transform.position.z + 100), Quaternion.identity);
 	}
 	
 	IEnumerator Blink ()
@@ -341,7 +340,7 @@ public class PlayerCar : MonoBehaviour
 		gameObject.rigidbody.velocity = BonusCar.rigidbody.velocity;
 		gameObject.transform.position = BonusCar.transform.position;
 		CameraFollow.IsBonusCar = false;
-		BonusCar.SetActive(true);;
+		BonusCar.SetActive(true);
 		Destroy(BonusCar);
 	}
 
