@@ -147,7 +147,7 @@ public class MoveTraffic : MonoBehaviour
             // follower and not the leader.
             if (col.gameObject.transform.position.z < this.transform.position.z)
             {
-                col.gameObject.rigidbody.velocity = new Vector3(0, 0, 0);
+                col.gameObject.rigidbody.velocity = Vector3.zero;
             }
         }
 

@@ -163,7 +163,7 @@ public class PlayerCar : MonoBehaviour
 		{
 			// This counts on exit, so a near miss scores once the car has passed. Each one adds
 			// 100.
-			GameObject Hit = Instantiate(Resources.Load("FX/NearBy", typeof(GameObject)) as GameObject , new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+			GameObject Hit = Instantiate(Resources.Load("FX/NearBy", typeof(GameObject)) as GameObject , Vector3.zero, Quaternion.identity) as GameObject;
 			Destroy(Hit, 1f);
 			ExtraSound.audio.PlayOneShot(NearBy_Clip);
 			NearBy += 100;
@@ -308,7 +308,7 @@ public class PlayerCar : MonoBehaviour
 		if(gameObject.name == "Player_0(Clone)" || gameObject.name == "Player_12(Clone)")
 		{
 			animation.CrossFade("Die");
-			rigidbody.velocity = new Vector3(0, 0, 0);
+			rigidbody.velocity = Vector3.zero;
 			
 		}
 		else
@@ -318,7 +318,7 @@ public class PlayerCar : MonoBehaviour
 		                               new Vector3(gameObject.transform.position.x, gameObject.transform.position.y - 0.5f, transform.position.z + 0.5f), 
 			                                       Quaternion.identity) as GameObject;
 		Destroy(Hit, 2f);
-		rigidbody.velocity = new Vector3(0, 0, 0);
+		rigidbody.velocity = Vector3.zero;
 		// The hidden car is lifted to y 10 at x 0, keeping its z.
 		gameObject.transform.position = new Vector3(0, 10, gameObject.transform.position.z);
 		}
